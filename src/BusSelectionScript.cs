@@ -34,6 +34,12 @@ public class BusSelectionScript : MonoBehaviour, IGSSInAppPurchases
 		}
 	}
 
+	// A destroyed screen no longer takes the reward, or each visit would add it once more.
+	void OnDestroy ()
+	{
+		ConsoliAds.onRewardedVideoAdShownEvent-=incentivizeUsers;
+	}
+
 	void Start ()
 	{
 		Time.timeScale=1;

@@ -27,6 +27,7 @@ public class LoadingScript : MonoBehaviour {
 		width = Utils.getX(width);
 		height = Utils.getY(height);
 		
+		StartCoroutine("animateLoadingBlocks");
 		SyncLoadLevel(GameConstants.sceneToLoad);
 	}
 
