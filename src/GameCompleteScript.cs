@@ -74,6 +74,7 @@ public class GameCompleteScript : MonoBehaviour {
 		}else
 		{
 			Application.LoadLevel("LevelSelectionScene");
+			return;
 		}
 		
 		ConsoliAds.Instance.LogScreen ("Next Level Button Click");

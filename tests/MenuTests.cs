@@ -1,13 +1,10 @@
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static HostTests;
 
 // The menu screens, each job through the example host.
 public class MenuTests {
-
-	static string Run(params string[] args){
-		return HostTests.Run(args);
-	}
 
 	[Fact]
 	public void MainMenuKeepsOneMusicAndShowsRateUsOnceAfterGamePlay(){
