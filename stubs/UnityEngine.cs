@@ -55,9 +55,14 @@ namespace UnityEngine {
 			return scripts;
 		}
 
-		// Calls the named method, private ones too, as Unity does; false when the target has none.
+		// The named method, private ones too, as Unity finds it.
+		internal static MethodInfo Method(object target, string method){
+			return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		}
+
+		// Calls the named method; false when the target has none.
 		public static bool Call(object target, string method, params object[] args){
-			MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo m = Method(target, method);
 			if(m != null)
 				m.Invoke(target, args);
 			return m != null;
@@ -284,8 +289,7 @@ namespace UnityEngine {
 		}
 
 		public void StartCoroutine(string methodName){
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			StartCoroutine((IEnumerator)m.Invoke(this, null));
+			StartCoroutine((IEnumerator)Engine.Method(this, methodName).Invoke(this, null));
 		}
 
 		public static void print(object message){
