@@ -56,7 +56,7 @@ public class MainMenuScript : MonoBehaviour , IGSSInAppPurchases {
 	public void StartButtonClick(){
 		audio.Play();
 		Application.LoadLevel("LevelSelectionScroll");
-		ConsoliAds.Instance.LogScreen ("Rate Button click");
+		ConsoliAds.Instance.LogScreen ("Start Button click");
 	}
 	
 	public void LikeItButton_OnClickListener () {	
