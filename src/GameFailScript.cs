@@ -23,8 +23,6 @@ public class GameFailScript : MonoBehaviour {
 		// A tiny non-zero scale freezes play behind the fail dialog; both button handlers restore
 		// 1 before loading.
 		Time.timeScale = 0.00001f;
-
-		Time.timeScale = 0.00001f;
 		
 		ConsoliAds.Instance.LogScreen ("Level "+ Application.loadedLevel+" failed");
 		// Ads is 1 once remove-ads was bought, and then the interstitial is skipped.
