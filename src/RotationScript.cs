@@ -11,6 +11,6 @@ public class RotationScript : MonoBehaviour {
 	void Update () {
 		
 		// Spins about world Y at speed degrees per second, independent of frame rate.
-		transform.Rotate(0, 1* speed * Time.deltaTime, 0,Space.World); // rotates the object in y-axis 
+		transform.Rotate(0, speed * Time.deltaTime, 0,Space.World); // rotates the object in y-axis 
 	}
 }
