@@ -49,9 +49,9 @@ public class LevelSelectionScript : MonoBehaviour {
 	private void CheckUnlockedLevels(){
 		
 		// Expects ten children under Levels, each with its lock overlay as first child.
-		Transform Objects = GameObject.Find("Levels").transform;
+		Transform levels = GameObject.Find("Levels").transform;
 		
-		if(Objects != null)
+		if(levels != null)
 		{
 	
 		for(int i = 0; i < 10; i++)
@@ -62,12 +62,12 @@ public class LevelSelectionScript : MonoBehaviour {
 			if(i < totalUnlockedLevels)
 			{
 				Debug.Log("testing Child number" + i);
-				Transform child = Objects.GetChild(i);
+				Transform child = levels.GetChild(i);
 				child.GetChild(0).gameObject.SetActive(false);
 			}
 			else
 			{
-				Transform child = Objects.GetChild(i);
+				Transform child = levels.GetChild(i);
 				child.GetChild(0).gameObject.SetActive(true);
 				Debug.Log("Locked " + totalUnlockedLevels +" Asd " + i);
 			}
